@@ -1,0 +1,101 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using MudBlazor;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using rentedor.Models;
+
+namespace rentedor.Components
+{
+    public partial class FormBuses
+    {
+
+        [Inject]
+        ISnackbar Snackbar { get; set; }
+
+        private string[] errors = Array.Empty<string>();
+        private AttendeeModel model = new AttendeeModel();
+
+        private string valueMenu { get; set; } = "Nada seleccionado";
+        IEnumerable<string> opcionesMenu { get; set; } = new HashSet<string>() { };
+
+        string[] buses = { "Ninguno", "12:00 Medellín - 12:45 Campanario (Parque)", "12:30 Albergue - 12:45 Campanario (Parque)", "14:30 Campanario (Parque) - Quinto Cecilio (Banquete)", "Vuelta" };
+        private string valueBus { get; set; } = "Nada seleccionado";
+        IEnumerable<string> opcionesBus { get; set; } = new HashSet<string>() { };
+        /// <summary>
+        /// These are bound in order to the checkboxes for hotels to church, church to restaurant,
+        /// and the return bus.
+        /// </summary>
+        public bool Label_CheckBox0 { get; set; }
+        public bool Label_CheckBox1 { get; set; }
+        public bool Label_CheckBox2 { get; set; }
+        /// <summary>
+        /// The click handler starts this without awaiting it. Once isSuccessfulWriteToExcel becomes
+        /// true, the markup replaces ENVIAR with the GRACIAS button, so the form cannot be sent
+        /// again from this view.
+        /// </summary>
+        async void Submit()
+        {
+            isSuccessfulWriteToExcel = await WriteToExcel();
+            isSuccessfulWriteToExcel = true;
+            this.Snackbar.Add("Gracias por confirmar tu asistencia!", Severity.Success);
+        }
+        async Task SaveToDynamoDB()
+        {
+            model.AttendeeID = Guid.NewGuid().ToString();
+        }
+        async Task<bool> WriteToExcel()
+        {
+            //Need to assign the value to each bus
+            AssignBusValues();
+            // The payload reads the Bus* fields from model, not the checkboxes, so AssignBusValues
+            // must run before this line or stale values are sent.
+            string requestStr = "{ \"Nombre\" : \"" + model.Name + "\",\"Apellido\" : \"" + model.LastName + "\",\"Nombre-Pareja\" : \"" + model.NameAcompanante + "\",\"Apellido-Pareja\" : \"" + model.LastNameAcompanante + "\",\"Autobus Hoteles - Iglesia\" : \"" + model.BusHotelesAIglesia + "\",\"Autobus Campanario - Medellin\" : \"" + model.BusCampanarioMedellin + "\",\"Autobus Medellin - Campanario\" : \"" + model.BusVuelta + "\" }";
+            string uri = "https://prod-00.westeurope.logic.azure.com:443/workflows/YOUR_WORKFLOW_ID/triggers/manual/paths/invoke?api-version=2016-06-01&sp=%2Ftriggers%2Fmanual%2Frun&sv=1.0&sig=YOUR_SIGNATURE";
+
+            // The method reports success only when SendRequest returns true.
+            if (HTTPrequest.SendRequest(requestStr, uri) == true)
+            {
+                return true;
+            };
+
+            return false;
+        }
+
+        /// <summary>
+        /// Every field is rewritten on each call, so unticking a box after an earlier submit clears
+        /// the value that was set before.
+        /// </summary>
+        private void AssignBusValues()
+        {
+            if (Label_CheckBox0 == true)
+            {
+                model.BusHotelesAIglesia = "SI";
+            }
+            else
+            {
+                model.BusHotelesAIglesia = "";
+            }
+
+            if (Label_CheckBox1 == true)
+            {
+                model.BusCampanarioMedellin = "SI";
+            }
+            else
+            {
+                model.BusCampanarioMedellin = "";
+            }
+            if (Label_CheckBox2 == true)
+            {
+                model.BusVuelta = "SI";
+            }
+            else
+            {
+                model.BusVuelta = " ";
+            }
+        }
+
+    }
+
+}
