@@ -3,6 +3,7 @@ using System.Text.Json;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.JSInterop;
 using MudBlazor;
 using rentedor.Helpers;
 using rentedor.Models;
@@ -26,6 +27,10 @@ namespace rentedor.Components
 
         [Inject]
         private ISnackbar Snackbar { get; set; }
+        [Inject]
+        private IJSRuntime JSRuntime { get; set; }
+        [Inject]
+        private IConfiguration Configuration { get; set; }
         private bool success;
         private string[] errors = Array.Empty<string>();
         private AttendeeModel model = new();
@@ -34,6 +39,9 @@ namespace rentedor.Components
 
         [Parameter]
         public string Id { get; set; }
+
+        [Parameter]
+        public bool IsStartScrollWanted { get; set; }
 
         private string valueMenu { get; set; } = "Nada seleccionado";
         private IEnumerable<string> opcionesMenu { get; set; } = new HashSet<string>();
@@ -184,6 +192,14 @@ namespace rentedor.Components
         }
 
 
+        protected override async Task OnAfterRenderAsync(bool firstRender)
+        {
+            if (firstRender && IsStartScrollWanted)
+            {
+                await JSRuntime.InvokeVoidAsync("scrollTo", 0, 0);
+            }
+        }
+
         /// <summary>
         /// This sets the flag that swaps the send button for the thank-you button, then shows a
         /// success snackbar.
@@ -203,7 +219,7 @@ namespace rentedor.Components
 
         private async Task<bool> WriteToExcel()
         {
-            var url = "https://prod-194.westeurope.logic.azure.com:443/workflows/WORKFLOW_ID_PLACEHOLDER/triggers/manual/paths/invoke?api-version=2016-06-01&sp=%2Ftriggers%2Fmanual%2Frun&sv=1.0&sig=SIGNATURE_PLACEHOLDER";
+            var url = Configuration["Workflows:Asistencia"];
             // Null fields are sent as empty strings, so the workflow always receives all four
             // keys. The key names are the contract with the receiving workflow; renaming them
             // changes what it records.

@@ -4,6 +4,7 @@ using MudBlazor;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using rentedor.Helpers;
 using rentedor.Models;
 
 namespace rentedor.Components
@@ -13,6 +14,8 @@ namespace rentedor.Components
 
         [Inject]
         ISnackbar Snackbar { get; set; }
+        [Inject]
+        IConfiguration Configuration { get; set; }
 
         private string[] errors = Array.Empty<string>();
         private AttendeeModel model = new AttendeeModel();
@@ -52,7 +55,7 @@ namespace rentedor.Components
             // The payload reads the Bus* fields from model, not the checkboxes, so AssignBusValues
             // must run before this line or stale values are sent.
             string requestStr = "{ \"Nombre\" : \"" + model.Name + "\",\"Apellido\" : \"" + model.LastName + "\",\"Nombre-Pareja\" : \"" + model.NameAcompanante + "\",\"Apellido-Pareja\" : \"" + model.LastNameAcompanante + "\",\"Autobus Hoteles - Iglesia\" : \"" + model.BusHotelesAIglesia + "\",\"Autobus Campanario - Medellin\" : \"" + model.BusCampanarioMedellin + "\",\"Autobus Medellin - Campanario\" : \"" + model.BusVuelta + "\" }";
-            string uri = "https://prod-00.westeurope.logic.azure.com:443/workflows/YOUR_WORKFLOW_ID/triggers/manual/paths/invoke?api-version=2016-06-01&sp=%2Ftriggers%2Fmanual%2Frun&sv=1.0&sig=YOUR_SIGNATURE";
+            string uri = Configuration["Workflows:Autobuses"];
 
             // The method reports success only when SendRequest returns true.
             if (HTTPrequest.SendRequest(requestStr, uri) == true)

@@ -25,9 +25,8 @@ namespace rentedor.Pages
             builder.AddAttribute(1, "ChildContent", (RenderFragment)(title => title.AddContent(2, "draromex")));
             builder.CloseComponent();
             builder.AddMarkupContent(3, "\r\n\r\n\r\n");
-            builder.OpenComponent<FormAsistencia2>(4);
-            // Passes true so FormAsistencia2 receives its start-scroll flag; what it does with it
-            // is decided inside that component.
+            builder.OpenComponent<FormAsistencia>(4);
+            // Passes true so FormAsistencia scrolls the window to the top after its first render.
             builder.AddAttribute(5, "IsStartScrollWanted", true);
             builder.CloseComponent();
         }

@@ -45,13 +45,13 @@ namespace rentedor.Pages
             builder.AddAttribute(12, "Width", "flex-column align-center justify-center mud-width-full");
             builder.AddAttribute(13, "ChildContent", (RenderFragment)(paper =>
             {
-                paper.OpenComponent<MudList>(14);
+                paper.OpenComponent<MudList<string>>(14);
                 // Clickable makes the list items interactive, which the href on each item relies
                 // on to act as a link.
                 paper.AddAttribute(15, "Clickable", true);
                 paper.AddAttribute(16, "ChildContent", (RenderFragment)(list =>
                 {
-                    list.OpenComponent<MudListItem>(17);
+                    list.OpenComponent<MudListItem<string>>(17);
                     // The tel: scheme asks the device to dial the number; the space after the
                     // country code is part of the URI as written.
                     list.AddAttribute(18, "href", "tel:+34 600000001");
@@ -68,7 +68,7 @@ namespace rentedor.Pages
                     list.AddMarkupContent(25, "\r\n\r\n        ");
                     // The second item repeats the first with its own number and sequence range;
                     // keep its sequences distinct from the first item's.
-                    list.OpenComponent<MudListItem>(26);
+                    list.OpenComponent<MudListItem<string>>(26);
                     list.AddAttribute(27, "href", "tel:+34 600000002");
                     list.AddAttribute(28, "data-rel", "external");
                     list.AddAttribute(29, "Text", "Llamar a Contacto Dos (+34 600000002)");
