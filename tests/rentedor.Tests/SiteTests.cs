@@ -102,24 +102,18 @@ public class SiteTests : IAsyncLifetime
         using var workflow = Workflow("Asistencia");
         var cut = Open("/asistencia");
 
-        var inputs = cut.FindAll("input.mud-input-slot");
-        inputs[0].Change("Ana");
-        inputs[1].Change("García");
-        inputs[2].Change("ana@example.com");
+        Fill(cut, "Ana", "García", "ana@example.com");
         cut.Find("div.mud-select > .mud-input-control").Click();
         cut.FindAll(".mud-popover-provider .mud-list-item").Single(item => item.TextContent == "Gluten").Click();
         cut.FindAll(".mud-popover-provider .mud-list-item").Single(item => item.TextContent == "Marisco").Click();
-        Send(cut);
 
-        var body = await ReceiveAsync(workflow);
-        Assert.Equal(new Dictionary<string, string>
+        await SendAsync(cut, workflow, new Dictionary<string, string>
         {
             ["Nombre"] = "Ana",
             ["Apellido"] = "García",
             ["Email"] = "ana@example.com",
             ["Intolerancias-Menu"] = "Gluten, Marisco",
-        }, body);
-        cut.WaitForAssertion(() => Assert.Contains("GRACIAS!", cut.Markup));
+        });
         context.JSInterop.VerifyInvoke("scrollTo");
     }
 
@@ -128,10 +122,7 @@ public class SiteTests : IAsyncLifetime
     {
         var cut = Open("/asistencia");
 
-        var inputs = cut.FindAll("input.mud-input-slot");
-        inputs[0].Change("Ana");
-        inputs[1].Change("García");
-        inputs[2].Change("ana-at-example");
+        Fill(cut, "Ana", "García", "ana-at-example");
 
         Assert.Contains("La dirección de email es inválida", cut.Markup);
         Assert.True(cut.FindAll("button").Single(button => button.TextContent == "ENVIAR").HasAttribute("disabled"));
@@ -143,18 +134,12 @@ public class SiteTests : IAsyncLifetime
         using var workflow = Workflow("Autobuses");
         var cut = Open("/autobuses");
 
-        var inputs = cut.FindAll("input.mud-input-slot");
-        inputs[0].Change("Luis");
-        inputs[1].Change("Pérez");
-        inputs[2].Change("Eva");
-        inputs[3].Change("Ruiz");
+        Fill(cut, "Luis", "Pérez", "Eva", "Ruiz");
         var boxes = cut.FindAll("input[type='checkbox']");
         boxes[0].Change(true);
         boxes[2].Change(true);
-        Send(cut);
 
-        var body = await ReceiveAsync(workflow);
-        Assert.Equal(new Dictionary<string, string>
+        await SendAsync(cut, workflow, new Dictionary<string, string>
         {
             ["Nombre"] = "Luis",
             ["Apellido"] = "Pérez",
@@ -163,12 +148,28 @@ public class SiteTests : IAsyncLifetime
             ["Autobus Hoteles - Iglesia"] = "SI",
             ["Autobus Campanario - Medellin"] = "",
             ["Autobus Medellin - Campanario"] = "SI",
-        }, body);
-        cut.WaitForAssertion(() => Assert.Contains("GRACIAS!", cut.Markup));
+        });
     }
 
-    private static void Send(IRenderedComponent<App> cut) =>
+    private static void Fill(IRenderedComponent<App> cut, params string[] values)
+    {
+        var inputs = cut.FindAll("input.mud-input-slot");
+        for (var i = 0; i < values.Length; i++)
+        {
+            inputs[i].Change(values[i]);
+        }
+    }
+
+    /// <summary>
+    /// Clicks ENVIAR once the form enables it, checks the body that reaches the workflow, then
+    /// waits for the GRACIAS! button.
+    /// </summary>
+    private static async Task SendAsync(IRenderedComponent<App> cut, HttpListener workflow, Dictionary<string, string> expected)
+    {
         cut.WaitForElement("button:not([disabled]) .mud-button-label").ParentElement.Click();
+        Assert.Equal(expected, await ReceiveAsync(workflow));
+        cut.WaitForAssertion(() => Assert.Contains("GRACIAS!", cut.Markup));
+    }
 
     /// <summary>
     /// Listens on a free loopback port and points the workflow's setting at it.
