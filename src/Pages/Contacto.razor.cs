@@ -39,10 +39,7 @@ namespace rentedor.Pages
 
             builder.OpenComponent<MudPaper>(9);
             builder.AddAttribute(10, "Elevation", 5);
-            builder.AddAttribute(11, "Class", "ma-10");
-            // This string is passed as Width, yet it holds CSS class names; how MudPaper renders
-            // it depends on that component.
-            builder.AddAttribute(12, "Width", "flex-column align-center justify-center mud-width-full");
+            builder.AddAttribute(11, "Class", "ma-10 flex-column align-center justify-center mud-width-full");
             builder.AddAttribute(13, "ChildContent", (RenderFragment)(paper =>
             {
                 paper.OpenComponent<MudList<string>>(14);
