@@ -201,14 +201,20 @@ namespace rentedor.Components
         }
 
         /// <summary>
-        /// This sets the flag that swaps the send button for the thank-you button, then shows a
-        /// success snackbar.
+        /// When the workflow records the form, this sets the flag that swaps the send button for the
+        /// thank-you button and shows a success snackbar; otherwise ENVIAR stays and an error shows.
         /// </summary>
-        private async void Submit()
+        private async Task Submit()
         {
             isSuccessfulWriteToExcel = await WriteToExcel();
-            isSuccessfulWriteToExcel = true;
-            Snackbar.Add($"Gracias por confirmar tu asistencia!", Severity.Success);
+            if (isSuccessfulWriteToExcel)
+            {
+                Snackbar.Add($"Gracias por confirmar tu asistencia!", Severity.Success);
+            }
+            else
+            {
+                Snackbar.Add("No se ha podido enviar, inténtalo de nuevo", Severity.Error);
+            }
         }
 
 
@@ -232,7 +238,7 @@ namespace rentedor.Components
             });
             // HTTPrequest.SendRequest returns a bool for success. The if/else passes that bool
             // straight back to the caller.
-            var res = HTTPrequest.SendRequest(body, url);
+            var res = await HTTPrequest.SendRequest(body, url);
             if (res)
             {
                 return true;

@@ -34,15 +34,21 @@ namespace rentedor.Components
         public bool Label_CheckBox1 { get; set; }
         public bool Label_CheckBox2 { get; set; }
         /// <summary>
-        /// The click handler starts this without awaiting it. Once isSuccessfulWriteToExcel becomes
-        /// true, the markup replaces ENVIAR with the GRACIAS button, so the form cannot be sent
-        /// again from this view.
+        /// The click handler awaits this. Once the workflow records the form, isSuccessfulWriteToExcel
+        /// becomes true and the markup replaces ENVIAR with the GRACIAS button, so the form cannot be
+        /// sent again from this view; otherwise ENVIAR stays and an error shows.
         /// </summary>
-        async void Submit()
+        async Task Submit()
         {
             isSuccessfulWriteToExcel = await WriteToExcel();
-            isSuccessfulWriteToExcel = true;
-            this.Snackbar.Add("Gracias por confirmar tu asistencia!", Severity.Success);
+            if (isSuccessfulWriteToExcel)
+            {
+                this.Snackbar.Add("Gracias por confirmar tu asistencia!", Severity.Success);
+            }
+            else
+            {
+                this.Snackbar.Add("No se ha podido enviar, inténtalo de nuevo", Severity.Error);
+            }
         }
         async Task SaveToDynamoDB()
         {
@@ -58,7 +64,7 @@ namespace rentedor.Components
             string uri = Configuration["Workflows:Autobuses"];
 
             // The method reports success only when SendRequest returns true.
-            if (HTTPrequest.SendRequest(requestStr, uri) == true)
+            if (await HTTPrequest.SendRequest(requestStr, uri) == true)
             {
                 return true;
             };

@@ -3,25 +3,24 @@ using System.Text;
 namespace rentedor.Helpers
 {
     /// <summary>
-    /// Posts a JSON body to a workflow trigger. The request is started and not awaited: the
-    /// browser's single thread cannot block on it, and the callers call SendRequest synchronously.
+    /// Posts a JSON body to a workflow trigger and waits for its answer.
     /// </summary>
     public static class HTTPrequest
     {
         private static readonly HttpClient Client = new();
 
         /// <summary>
-        /// Returns false when the request cannot be made (a missing or malformed url), true once it
-        /// is sent.
+        /// Returns true when the workflow answers with a success status, false when the request
+        /// cannot be made (a missing or malformed url), fails, or is answered with an error.
         /// </summary>
-        public static bool SendRequest(string body, string url)
+        public static async Task<bool> SendRequest(string body, string url)
         {
             try
             {
-                _ = Client.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json"));
-                return true;
+                var response = await Client.PostAsync(url, new StringContent(body, Encoding.UTF8, "application/json"));
+                return response.IsSuccessStatusCode;
             }
-            catch (Exception ex) when (ex is InvalidOperationException or UriFormatException)
+            catch (Exception ex) when (ex is InvalidOperationException or UriFormatException or HttpRequestException or TaskCanceledException)
             {
                 return false;
             }

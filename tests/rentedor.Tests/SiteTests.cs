@@ -22,6 +22,8 @@ public class SiteTests : IAsyncLifetime
 
     public SiteTests()
     {
+        // A cold run on a busy machine can take longer than bUnit's 1 s default to render.
+        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         context.JSInterop.Mode = JSRuntimeMode.Loose;
         context.Services.AddMudServices();
         context.Services.AddSingleton<IConfiguration>(_ => new ConfigurationBuilder().AddInMemoryCollection(settings).Build());
@@ -161,13 +163,19 @@ public class SiteTests : IAsyncLifetime
     }
 
     /// <summary>
-    /// Clicks ENVIAR once the form enables it, checks the body that reaches the workflow, then
-    /// waits for the GRACIAS! button.
+    /// Clicks ENVIAR once the form enables it and checks the body that reaches the workflow. The
+    /// workflow fails the first time, so the form shows an error and keeps ENVIAR; the second
+    /// time it accepts, and the GRACIAS! button shows.
     /// </summary>
     private static async Task SendAsync(IRenderedComponent<App> cut, HttpListener workflow, Dictionary<string, string> expected)
     {
         cut.WaitForElement("button:not([disabled]) .mud-button-label").ParentElement.Click();
-        Assert.Equal(expected, await ReceiveAsync(workflow));
+        Assert.Equal(expected, await ReceiveAsync(workflow, 500));
+        cut.WaitForAssertion(() => Assert.Contains("No se ha podido enviar", cut.Markup));
+        Assert.DoesNotContain("GRACIAS!", cut.Markup);
+
+        cut.WaitForElement("button:not([disabled]) .mud-button-label").ParentElement.Click();
+        Assert.Equal(expected, await ReceiveAsync(workflow, 202));
         cut.WaitForAssertion(() => Assert.Contains("GRACIAS!", cut.Markup));
     }
 
@@ -187,12 +195,12 @@ public class SiteTests : IAsyncLifetime
         return listener;
     }
 
-    private static async Task<Dictionary<string, string>> ReceiveAsync(HttpListener listener)
+    private static async Task<Dictionary<string, string>> ReceiveAsync(HttpListener listener, int status)
     {
         var request = await listener.GetContextAsync().WaitAsync(TimeSpan.FromSeconds(10));
         Assert.Equal("application/json; charset=utf-8", request.Request.ContentType);
         var body = await JsonSerializer.DeserializeAsync<Dictionary<string, string>>(request.Request.InputStream);
-        request.Response.StatusCode = 202;
+        request.Response.StatusCode = status;
         request.Response.Close();
         return body;
     }
