@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using MudBlazor;
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 using System.Threading.Tasks;
 using rentedor.Helpers;
 using rentedor.Models;
@@ -60,7 +61,7 @@ namespace rentedor.Components
             AssignBusValues();
             // The payload reads the Bus* fields from model, not the checkboxes, so AssignBusValues
             // must run before this line or stale values are sent.
-            string requestStr = "{ \"Nombre\" : \"" + model.Name + "\",\"Apellido\" : \"" + model.LastName + "\",\"Nombre-Pareja\" : \"" + model.NameAcompanante + "\",\"Apellido-Pareja\" : \"" + model.LastNameAcompanante + "\",\"Autobus Hoteles - Iglesia\" : \"" + model.BusHotelesAIglesia + "\",\"Autobus Campanario - Medellin\" : \"" + model.BusCampanarioMedellin + "\",\"Autobus Medellin - Campanario\" : \"" + model.BusVuelta + "\" }";
+            string requestStr = JsonSerializer.Serialize(new Dictionary<string, string> { ["Nombre"] = model.Name, ["Apellido"] = model.LastName, ["Nombre-Pareja"] = model.NameAcompanante, ["Apellido-Pareja"] = model.LastNameAcompanante, ["Autobus Hoteles - Iglesia"] = model.BusHotelesAIglesia, ["Autobus Campanario - Medellin"] = model.BusCampanarioMedellin, ["Autobus Medellin - Campanario"] = model.BusVuelta });
             string uri = Configuration["Workflows:Autobuses"];
 
             // The method reports success only when SendRequest returns true.
