@@ -102,7 +102,7 @@ namespace rentedor.Components
             }
             else
             {
-                model.BusVuelta = " ";
+                model.BusVuelta = "";
             }
         }
 
