@@ -31,9 +31,9 @@ namespace rentedor.Components
         /// These are bound in order to the checkboxes for hotels to church, church to restaurant,
         /// and the return bus.
         /// </summary>
-        public bool Label_CheckBox0 { get; set; }
-        public bool Label_CheckBox1 { get; set; }
-        public bool Label_CheckBox2 { get; set; }
+        public bool IsBusHotelesAIglesiaChecked { get; set; }
+        public bool IsBusCampanarioMedellinChecked { get; set; }
+        public bool IsBusVueltaChecked { get; set; }
         /// <summary>
         /// The click handler awaits this. Once the workflow records the form, isSuccessfulWriteToExcel
         /// becomes true and the markup replaces ENVIAR with the GRACIAS button, so the form cannot be
@@ -79,7 +79,7 @@ namespace rentedor.Components
         /// </summary>
         private void AssignBusValues()
         {
-            if (Label_CheckBox0 == true)
+            if (IsBusHotelesAIglesiaChecked == true)
             {
                 model.BusHotelesAIglesia = "SI";
             }
@@ -88,7 +88,7 @@ namespace rentedor.Components
                 model.BusHotelesAIglesia = "";
             }
 
-            if (Label_CheckBox1 == true)
+            if (IsBusCampanarioMedellinChecked == true)
             {
                 model.BusCampanarioMedellin = "SI";
             }
@@ -96,7 +96,7 @@ namespace rentedor.Components
             {
                 model.BusCampanarioMedellin = "";
             }
-            if (Label_CheckBox2 == true)
+            if (IsBusVueltaChecked == true)
             {
                 model.BusVuelta = "SI";
             }
