@@ -79,9 +79,9 @@ namespace rentedor.Components
             builder.AddAttribute(7, "IsValid", success);
             // This two-way binding on IsValid keeps success in step with MudForm's validation. The
             // submit button reads success to decide whether it is enabled.
-            builder.AddAttribute(8, "IsValidChanged", EventCallback.Factory.Create<bool>(this, (Action<bool>)(value => success = value)));
+            builder.AddAttribute(8, "IsValidChanged", EventCallback.Factory.Create<bool>(this, value => success = value));
             builder.AddAttribute(9, "Errors", errors);
-            builder.AddAttribute(10, "ErrorsChanged", EventCallback.Factory.Create<string[]>(this, (Action<string[]>)(value => errors = value)));
+            builder.AddAttribute(10, "ErrorsChanged", EventCallback.Factory.Create<string[]>(this, value => errors = value));
             builder.AddAttribute(11, "ChildContent", (RenderFragment)BuildFields);
             // This captures the rendered MudForm instance into the form field. The reference is
             // only set after the first render, so form is null before then.
@@ -99,7 +99,7 @@ namespace rentedor.Components
             builder.AddAttribute(17, "AdornmentIcon", PersonIcon);
             builder.AddAttribute(18, "AdornmentColor", Color.Primary);
             builder.AddAttribute(19, "Value", model.Name);
-            builder.AddAttribute(20, "ValueChanged", EventCallback.Factory.Create<string>(this, (Action<string>)(value => model.Name = value)));
+            builder.AddAttribute(20, "ValueChanged", EventCallback.Factory.Create<string>(this, value => model.Name = value));
             builder.CloseComponent();
             builder.AddMarkupContent(21, "\r\n        ");
 
@@ -111,7 +111,7 @@ namespace rentedor.Components
             builder.AddAttribute(27, "AdornmentIcon", PersonIcon);
             builder.AddAttribute(28, "AdornmentColor", Color.Primary);
             builder.AddAttribute(29, "Value", model.LastName);
-            builder.AddAttribute(30, "ValueChanged", EventCallback.Factory.Create<string>(this, (Action<string>)(value => model.LastName = value)));
+            builder.AddAttribute(30, "ValueChanged", EventCallback.Factory.Create<string>(this, value => model.LastName = value));
             builder.CloseComponent();
             builder.AddMarkupContent(31, "\r\n        ");
 
@@ -126,7 +126,7 @@ namespace rentedor.Components
             // required message, because EmailAddressAttribute treats null as valid.
             builder.AddAttribute(39, "Validation", new EmailAddressAttribute() { ErrorMessage = "La dirección de email es inválida" });
             builder.AddAttribute(40, "Value", model.Email);
-            builder.AddAttribute(41, "ValueChanged", EventCallback.Factory.Create<string>(this, (Action<string>)(value => model.Email = value)));
+            builder.AddAttribute(41, "ValueChanged", EventCallback.Factory.Create<string>(this, value => model.Email = value));
             builder.CloseComponent();
             builder.AddMarkupContent(42, "\r\n\r\n\r\n        ");
 
@@ -142,9 +142,9 @@ namespace rentedor.Components
             // With MultiSelection, MudSelect writes the chosen items into SelectedValues
             // (opcionesMenu) and also into Value as a single string. That string is what reaches
             // model.SpecialMenu and is sent.
-            builder.AddAttribute(52, "ValueChanged", EventCallback.Factory.Create<string>(this, (Action<string>)(value => model.SpecialMenu = value)));
+            builder.AddAttribute(52, "ValueChanged", EventCallback.Factory.Create<string>(this, value => model.SpecialMenu = value));
             builder.AddAttribute(53, "SelectedValues", opcionesMenu);
-            builder.AddAttribute(54, "SelectedValuesChanged", EventCallback.Factory.Create<IEnumerable<string>>(this, (Action<IEnumerable<string>>)(value => opcionesMenu = value)));
+            builder.AddAttribute(54, "SelectedValuesChanged", EventCallback.Factory.Create<IEnumerable<string>>(this, value => opcionesMenu = value));
             builder.AddAttribute(55, "ChildContent", (RenderFragment)(itemsBuilder =>
             {
                 foreach (var intolerancia in intolerancias)
@@ -238,8 +238,7 @@ namespace rentedor.Components
             });
             // HTTPrequest.SendRequest returns a bool for success. The if/else passes that bool
             // straight back to the caller.
-            var res = await HTTPrequest.SendRequest(body, url);
-            if (res)
+            if (await HTTPrequest.SendRequest(body, url))
             {
                 return true;
             }
