@@ -27,7 +27,7 @@ namespace rentedor.Pages
                 // All iterations reuse sequences 4 to 9. That works because every card has the
                 // same shape, but adding conditional content inside the loop would need a key or a
                 // child component.
-                for (int e = 0; e < 10; e++)
+                for (int i = 0; i < 10; i++)
                 {
                     grid.OpenComponent<MudItem>(4);
                     // Column layout: 12 of 12 on xs, 6 of 12 on sm, 3 of 12 on md, so 1, 2 or 4
